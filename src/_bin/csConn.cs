@@ -47,6 +47,9 @@ namespace orcl_test
 			isConnOpen=false;
 
 			try{
+				if (objConn_src.State == ConnectionState.Open) objConn_src.Close();
+				objConn_src.ConnectionString =conn_src;
+				objConn_src.Open();
 				if (objConn_dest.State == ConnectionState.Open) objConn_dest.Close();
 				
 				objConn_dest.ConnectionString =conn_dest;
@@ -137,6 +140,7 @@ namespace orcl_test
 				command.Parameters.AddWithValue("UserID", (object)aa ?? DBNull.Value);
 				command.CommandTimeout=CmdTimeout;
 				command.Connection=objConn_src;	
+				if (objConn_src.State!=ConnectionState.Open) objConn_src.ConnectionString=conn_src_BOM;
 				if (objConn_src.State!=ConnectionState.Open) objConn_src.Open();
 
 				using (OracleDataReader rs= command.ExecuteReader())
