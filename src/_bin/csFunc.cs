@@ -65,7 +65,7 @@ namespace orcl_test
 		public void SaveLogMessage(string StrMsg)
 		{
 			DateTime logTime = System.DateTime.Now;
-			string logPath = System.IO.Directory.GetCurrentDirectory() + "\\log\\";
+			string logPath = Path.Combine(System.IO.Directory.GetCurrentDirectory(), "log") + Path.DirectorySeparatorChar;
 			string logFile = logTime.ToString("yyyyMMdd",System.Globalization.DateTimeFormatInfo.InvariantInfo) + ".log";
 
 			if(!Directory.Exists(logPath)) Directory.CreateDirectory(logPath);
