@@ -13,7 +13,7 @@ namespace orcl_test.stubs
 	{
 		internal SqliteConnection conn;
 
-		public string ConnectionString { get; set; }
+		public virtual string ConnectionString { get; set; }
 
 		public ConnectionState State
 		{

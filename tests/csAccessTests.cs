@@ -9,8 +9,8 @@ namespace orcl_test
 		{
 			csAccess.OleDbCommand_Execute("update DbSetting set srcServer='s.db',srcDBName='PDM',srcUser='u1',srcPwd='p1',"+
 				"destServer='d.db',destDBName='ERP',destUser='u2',destPwd='p2'");
-			Assert.Equal("Data Source=s.db;Initial Catalog=PDM;Persist Security Info=True;User ID=u1;Password=p1",csAccess.GetConn_str(true));
-			Assert.Equal("Data Source=d.db;Initial Catalog=ERP;Persist Security Info=True;User ID=u2;Password=p2",csAccess.GetConn_str(false));
+			Assert.Equal("Data Source=s.db;Persist Security Info=True;User ID=u1;Password=p1",csAccess.GetConn_str(true));
+			Assert.Equal("Data Source=d.db;Persist Security Info=True;User ID=u2;Password=p2",csAccess.GetConn_str(false));
 			}
 
 		[Fact]

@@ -6,7 +6,7 @@ namespace orcl_test
 	{
 		static string ConnStr(string server)
 		{
-			return "Data Source="+server+";Initial Catalog=PDM;Persist Security Info=True;User ID=pdm;Password=pdm";
+			return "Data Source="+server+";Persist Security Info=True;User ID=pdm;Password=pdm";
 			}
 
 		[Fact]

@@ -67,7 +67,6 @@ namespace orcl_test
 				if (rs.Read())	
 				{
 					retConnStr="Data Source="+	rs[0].ToString()+
-						";Initial Catalog="+rs[1].ToString()+
 						";Persist Security Info=True;User ID="+rs[2].ToString()+
 						";Password="+rs[3].ToString();
 					}
