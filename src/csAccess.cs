@@ -1,3 +1,4 @@
+using System.Data;
 using System.Data.OleDb;
 using System.Collections.Generic;
 
@@ -7,7 +8,7 @@ namespace orcl_test
 	{
 		public const	string connStr_access="Provider=Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|\\environment.mdb";
 		
-		public static	OleDbConnection connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|\\environment.mdb");
+		public static	OleDbConnection connection = new OleDbConnection(connStr_access);
 		
 		public	static OleDbCommand command;
 		public const	string strCmd_db="select srcServer,srcDBName,srcUser,srcPwd ,destServer,destDBName,destUser,destPwd from DbSetting";
@@ -27,7 +28,7 @@ namespace orcl_test
 		public const	string Table_Setting = "Setting";
 
 		public static void Open(){
-			if (connection.State.ToString() != "Open") connection.Open();
+			if (connection.State != ConnectionState.Open) connection.Open();
 			}
 
 		public static List<string> OleDbDataReader_Fields(string queryString)
@@ -87,10 +88,10 @@ namespace orcl_test
 					command.CommandTimeout=20;
 					conn.Open();
 					OleDbDataReader rs= command.ExecuteReader();
-					if (rs.Read()) rval = true;else rval = false;
+					rval = rs.Read();
 					rs.Close();
 					}
-				if (rval) return true;else return false;
+				return rval;
 				}
 			catch
 			{
@@ -101,20 +102,17 @@ namespace orcl_test
 				
 		public static string GetSetSelCmd(string FormName, string Field)
 		{
-			string mySelQry = "select  Val from Setting where FormName =" + csFunc.AA(FormName) + " and Field=" + csFunc.AA( Field );
-			return mySelQry;
+			return "select  Val from Setting where FormName =" + csFunc.AA(FormName) + " and Field=" + csFunc.AA( Field );
 			}
 		public static string GetSetUpdCmd(string FormName, string Field, string Val)
 		{
-			string myUpdQry = "update Setting set  Val=" + csFunc.AA(Val) +
+			return "update Setting set  Val=" + csFunc.AA(Val) +
 				" where FormName =" + csFunc.AA(FormName )+ " and Field=" + csFunc.AA( Field);
-			return myUpdQry;
 			}
 		public static string GetSetInsCmd(string FormName, string Field, string Val)
 		{
-			string mystrInsQry = "insert into Setting ( FormName,Field,Val)  values ( " + 
+			return "insert into Setting ( FormName,Field,Val)  values ( " + 
 				csFunc.AA(FormName )+ "," + csFunc.AA( Field )+ "," + csFunc.AA( Val )+ ")";
-			return mystrInsQry;
 			}
 
 		public static bool GetBooleanKey(string FormName, string Field, bool DefBol)
@@ -123,7 +121,7 @@ namespace orcl_test
 			string strSelQry = GetSetSelCmd(FormName, Field);
 			string The_Value = OleDbDataReader_Field(strSelQry);
 			if ( The_Value != "" ) 
-			{ if (The_Value=="1") rval = true;else rval = false; }
+				rval = The_Value=="1";
 			return rval;
 			}
 		public static string GetStringKey(string FormName, string Field, string DefStr)
@@ -138,7 +136,7 @@ namespace orcl_test
 		public static void SetBooleanKey(string FormName, string Field, bool Val)
 		{
 			string Val2 = "0";string strInsQry;string strSelQry;
-			if ( Val==true ) Val2 = "1";
+			if ( Val ) Val2 = "1";
 			strInsQry = GetSetInsCmd(FormName, Field, Val2);
 			strSelQry = GetSetSelCmd(FormName, Field);
 			string The_Value = OleDbDataReader_Field(strSelQry);
@@ -147,11 +145,11 @@ namespace orcl_test
 			}
 		public static void SetStringKey(string FormName, string Field, string Val)
 		{
-			string Val2 = Val;string strInsQry;string strSelQry;
-			strInsQry = GetSetInsCmd(FormName, Field, Val2);
+			string strInsQry;string strSelQry;
+			strInsQry = GetSetInsCmd(FormName, Field, Val);
 			strSelQry = GetSetSelCmd(FormName, Field);
 			string The_Value = OleDbDataReader_Field(strSelQry);
-			if ( The_Value != "" ) strInsQry  = GetSetUpdCmd(FormName, Field, Val2);
+			if ( The_Value != "" ) strInsQry  = GetSetUpdCmd(FormName, Field, Val);
 			OleDbCommand_Execute(strInsQry);
 			}
 
@@ -165,14 +163,14 @@ namespace orcl_test
 				}
 			}
 	
-		public static string OleDbDataReader_Field(string x)
+		public static string OleDbDataReader_Field(string queryString)
 		{
 			string rval="";
 			try
 			{
 				using (OleDbConnection conn= new OleDbConnection(connStr_access))
 				{
-					command=new OleDbCommand(x,conn);
+					command=new OleDbCommand(queryString,conn);
 					command.CommandTimeout=20;
 					conn.Open();
 					OleDbDataReader rs= command.ExecuteReader();
