@@ -126,7 +126,7 @@ namespace orcl_test
 			return ret;
 			}
 
-		public static int CheckLogonUser(string aa,string pp){
+		public static int CheckLogonUser(string userID,string password){
 
 			//ret=0 存在,ret=-1密碼不符合,ret=-2帳號不存在
 
@@ -137,7 +137,7 @@ namespace orcl_test
 			try{
 				command.CommandText="select LogonPwd from PDM_LogonAccount where UserID=:UserID";
 				command.Parameters.Clear();
-				command.Parameters.AddWithValue("UserID", (object)aa ?? DBNull.Value);
+				command.Parameters.AddWithValue("UserID", (object)userID ?? DBNull.Value);
 				command.CommandTimeout=CmdTimeout;
 				command.Connection=objConn_src;	
 				if (objConn_src.State!=ConnectionState.Open) objConn_src.ConnectionString=conn_src_BOM;
@@ -150,9 +150,7 @@ namespace orcl_test
 						ret=-1;
 						if (rs.Read()) oldPass=rs[0].ToString();
 					
-						csFunc csfunc=new csFunc();
-						if (csfunc.VPDM_DecryptionPassword(oldPass)==pp) ret=0;
-						csfunc=null;
+						if (new csFunc().VPDM_DecryptionPassword(oldPass)==password) ret=0;
 						}
 					else ret=-2;
 				}
