@@ -47,20 +47,18 @@ namespace orcl_test
 				}
 			return rVal;
 			}
-		public string GetMSSQLADOString(string a, string b, string c, string d)
+		public string GetMSSQLADOString(string dataSource, string initialCatalog, string userID, string password)
 		{
 			return String.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3}",
-				a,b,c,d);
+				dataSource,initialCatalog,userID,password);
 		}
 		public string GetDateTimeStr()
 		{
-			string rval=System.DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss",System.Globalization.DateTimeFormatInfo.InvariantInfo);
-			return rval;
+			return System.DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss",System.Globalization.DateTimeFormatInfo.InvariantInfo);
 			}
 		public string GetJobNO()
 		{
-			string rval=System.DateTime.Now.ToString("yyyyMMddhhmmss",System.Globalization.DateTimeFormatInfo.InvariantInfo);
-			return rval;
+			return System.DateTime.Now.ToString("yyyyMMddhhmmss",System.Globalization.DateTimeFormatInfo.InvariantInfo);
 			}
 		public void SaveLogMessage(string StrMsg)
 		{
@@ -94,8 +92,7 @@ namespace orcl_test
 			try{
 				if (sPass=="") return "";
 				
-				csPwdEncryp_Pdm csecr=new csPwdEncryp_Pdm();
-				return csecr.EncryptionEngine(sPass,"",false);
+				return new csPwdEncryp_Pdm().EncryptionEngine(sPass,"",false);
 				}
 			catch
 			{
